@@ -75,8 +75,8 @@ public static class Program
         var script = Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>())
             .FirstOrDefault(s => s.enabled && s.GetType().GetMethod(method) != null)
             ?? throw new ArgumentException("no button calls " + method);
-        if (script.GetType().GetMethod(method).GetParameters().Length != args.Length)
-            throw new ArgumentException(method + " takes " + script.GetType().GetMethod(method).GetParameters().Length + " number(s)");
+        int numbers = script.GetType().GetMethod(method).GetParameters().Length;
+        if (numbers != args.Length) throw new ArgumentException(method + " takes " + numbers + " number(s)");
         Engine.Call(script, method, args);
     }
 
