@@ -15,7 +15,7 @@ namespace UnityEngine
         const double Tolerance = 1e-4; // far below a frame, above the rounding of summed frame times
         public static readonly List<GameObject> Objects = new List<GameObject>();
         public static string[] Scenes;
-        public static Action<string> BuildScene;
+        static Action<string> buildScene;
         public static TextWriter Out = Console.Out;
         public static bool QuitRequested;
 
@@ -35,8 +35,9 @@ namespace UnityEngine
         public static void Start(string[] scenes, Action<string> buildScene, string prefsFile)
         {
             Scenes = scenes;
-            BuildScene = buildScene;
+            Engine.buildScene = buildScene;
             QuitRequested = false;
+            pendingLevel = null;
             now = frame = 0;
             Time.timeScale = 1;
             AudioListener.pause = false;
@@ -101,20 +102,21 @@ namespace UnityEngine
 
         internal static void LoadLevel(string name) => pendingLevel = name;
 
-        static void LoadNow(string name)
+        static bool LoadNow(string name)
         {
             int index = Array.IndexOf(Scenes, name);
             if (index < 0)
             {
                 Log($"Level '{name}' couldn't be loaded because it has not been added to the build settings.");
-                return;
+                return false;
             }
             foreach (var old in Objects) old.destroyed = true;
             Objects.Clear();
             routines.Clear();
             repeating.Clear();
             Application.loadedLevel = index;
-            BuildScene(name);
+            buildScene(name);
+            return true;
         }
 
         static IEnumerable<MonoBehaviour> Scripts(bool onlyStarted = true) =>
@@ -153,8 +155,7 @@ namespace UnityEngine
             if (pendingLevel == null) return false;
             var level = pendingLevel;
             pendingLevel = null;
-            LoadNow(level);
-            return true;
+            return LoadNow(level);
         }
     }
 
