@@ -15,9 +15,8 @@ public class ArrowMovement : MonoBehaviour {
     void Update () {
         if (arrow.transform.localPosition.y >= minPosition)
         {
-            // Sets y to a fraction of the way from one end to the other equal to the frame time;
-            // at 60 fps that is about 1.7% of the span. X and z are reset to zero.
-            arrow.transform.localPosition = new Vector3(0, Mathf.Lerp(minPosition, maxPosition, Time.deltaTime), 0);
+            // Moves y from one end to the other and back, a second each way. X and z are reset to zero.
+            arrow.transform.localPosition = new Vector3(0, Mathf.Lerp(minPosition, maxPosition, Mathf.PingPong(Time.time, 1)), 0);
             
         }
         else if (arrow.transform.localPosition.y <= maxPosition)

@@ -43,8 +43,8 @@ using UnityEngine;
         void Update()
         {
 			// Escape, which is also the Android back button, shows an ad and swaps the game panel
-			// for the exit panel on every frame it is held.
-			if(Input.GetKey(KeyCode.Escape))
+			// for the exit panel once per press.
+			if(Input.GetKeyDown(KeyCode.Escape))
 			{
                 AdNetwork.showChartboost();
                gamePanel.SetActive(false);

@@ -110,6 +110,7 @@ public class UINController : MonoBehaviour {
 		GamePlayValues.isLevelFailed = false;
 		GamePlayValues.islevelCompleted = false;
 		GamePlayValues.isGamePaused = false;
+		PlayerPrefs.SetInt("levelNumber",levelNo);
 		Application.LoadLevel(Application.loadedLevel);
 	}
 
@@ -241,6 +242,7 @@ public class UINController : MonoBehaviour {
 		levelFailed.SetActive (false);
 		levelCompleted.SetActive (false);
 		gamePlay.SetActive (true);
+		PlayerPrefs.SetInt("levelNumber",levelNo);
 		Application.LoadLevel(Application.loadedLevel);
 	}
 		

@@ -113,6 +113,9 @@ public class LevelTests
         var respawned = Last(Run(Level1 + Park + "click OnPauseClick\nclick OnRespawnClick\nshow"));
         Assert.Contains("CriminalCar [off]", respawned);
         Assert.Contains("GamePaused [on]", respawned);
+        // A level completed, restarted and completed again unlocks only the next level.
+        var replayed = Last(Run(Caught + "wait 2.1\nclick OnRestartClick\n" + Park + "wait 7\ncollide CriminalCar Player\nwait 2.1\nshow"));
+        Assert.Contains("levelNumber=2 unlockedLevels=2", replayed);
     }
 
     [Fact]
@@ -219,8 +222,12 @@ public class LevelTests
     {
         Run(Level1 + "wait 1");
         Assert.True((Find("Arrow").transform.forward - (Position("ParkingBay") - Position("Arrow")).normalized).magnitude < 0.01f);
-        Assert.Equal(0.01f, Find("ArrowHead").transform.localPosition.y, 4);
         Assert.InRange(Find("Wheel").transform.localRotation.eulerAngles.x, 10, 10.5f);
+        var height = Find("ArrowHead").transform.localPosition.y;
+        Assert.InRange(height, 0, 0.5f);
+        Run(Level1 + "wait 1.5");
+        // Half a second later it is half the span lower, on its way down.
+        Assert.Equal(height - 0.25f, Find("ArrowHead").transform.localPosition.y, 2);
     }
 
     [Fact]

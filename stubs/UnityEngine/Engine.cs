@@ -27,7 +27,7 @@ namespace UnityEngine
         static readonly List<string> logOrder = new List<string>();
         static readonly Dictionary<string, int> logCount = new Dictionary<string, int>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        static double now;
+        internal static double now;
         static int frame;
         static string pendingLevel;
 
@@ -152,6 +152,7 @@ namespace UnityEngine
                     Call(call.owner, call.method);
                 }
             foreach (var script in Scripts()) if (script.enabled) Call(script, "LateUpdate");
+            Input.EndFrame();
             if (pendingLevel == null) return false;
             var level = pendingLevel;
             pendingLevel = null;
@@ -163,6 +164,8 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float timeScale = 1;
+        // Scaled seconds since the game started.
+        public static float time => (float)Engine.now;
     }
 
     public static class Debug
@@ -226,9 +229,13 @@ namespace UnityEngine
         public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
         public static Vector3 acceleration;
 
-        internal static void Reset() { Held.Clear(); Axes.Clear(); acceleration = Vector3.zero; }
+        static readonly HashSet<KeyCode> heldLastFrame = new HashSet<KeyCode>();
 
-        public static bool GetKey(KeyCode key) => Held.Contains(key);
+        internal static void Reset() { Held.Clear(); heldLastFrame.Clear(); Axes.Clear(); acceleration = Vector3.zero; }
+        internal static void EndFrame() { heldLastFrame.Clear(); heldLastFrame.UnionWith(Held); }
+
+        // True only in the frame the key went down.
+        public static bool GetKeyDown(KeyCode key) => Held.Contains(key) && !heldLastFrame.Contains(key);
         public static float GetAxis(string axisName) => Axes.TryGetValue(axisName, out var value) ? value : 0;
         public static bool GetButton(string buttonName) => GetAxis(buttonName) != 0;
     }

@@ -84,6 +84,9 @@ namespace UnityEngine
 
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 
+        // Goes from 0 up to length and back down as t grows.
+        public static float PingPong(float t, float length) => length - MathF.Abs(t - MathF.Floor(t / (2 * length)) * 2 * length - length);
+
         public static float LerpAngle(float a, float b, float t)
         {
             float delta = ((b - a) % 360 + 360) % 360;
