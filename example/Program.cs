@@ -39,12 +39,7 @@ public static class Program
         switch (words[0])
         {
             case "click": Click(words[1], words.Skip(2).Select(w => (object)int.Parse(w)).ToArray()); break;
-            case "key":
-                var key = Enum.Parse<KeyCode>(words[1]);
-                Input.Held.Add(key);
-                RunFrames(1);
-                Input.Held.Remove(key);
-                return;
+            case "key": Input.Down.Add(Enum.Parse<KeyCode>(words[1])); break;
             case "axis": Input.Axes[words[1]] = Number(words[2]); break;
             case "tilt": Input.acceleration = new Vector3(Number(words[1]), 0, 0); break;
             case "enter": Touch(words[1], words[2], "OnTriggerEnter", false); break;

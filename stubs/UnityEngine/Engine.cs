@@ -152,7 +152,7 @@ namespace UnityEngine
                     Call(call.owner, call.method);
                 }
             foreach (var script in Scripts()) if (script.enabled) Call(script, "LateUpdate");
-            Input.EndFrame();
+            Input.Down.Clear();
             if (pendingLevel == null) return false;
             var level = pendingLevel;
             pendingLevel = null;
@@ -222,20 +222,17 @@ namespace UnityEngine
 
     public enum KeyCode { Escape }
 
-    /// <summary>What the player holds, set by the example from typed commands.</summary>
+    /// <summary>What the player presses and holds, set by the example from typed commands.</summary>
     public static class Input
     {
-        public static readonly HashSet<KeyCode> Held = new HashSet<KeyCode>();
+        // The keys pressed in this frame; the engine clears them at its end.
+        public static readonly HashSet<KeyCode> Down = new HashSet<KeyCode>();
         public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
         public static Vector3 acceleration;
 
-        static readonly HashSet<KeyCode> heldLastFrame = new HashSet<KeyCode>();
+        internal static void Reset() { Down.Clear(); Axes.Clear(); acceleration = Vector3.zero; }
 
-        internal static void Reset() { Held.Clear(); heldLastFrame.Clear(); Axes.Clear(); acceleration = Vector3.zero; }
-        internal static void EndFrame() { heldLastFrame.Clear(); heldLastFrame.UnionWith(Held); }
-
-        // True only in the frame the key went down.
-        public static bool GetKeyDown(KeyCode key) => Held.Contains(key) && !heldLastFrame.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => Down.Contains(key);
         public static float GetAxis(string axisName) => Axes.TryGetValue(axisName, out var value) ? value : 0;
         public static bool GetButton(string buttonName) => GetAxis(buttonName) != 0;
     }
