@@ -6,9 +6,9 @@ using UnityEngine;
     /// </summary>
     public class GamePlayValues : MonoBehaviour
     {
-        public static bool isSteeringConrtol = true;
-        public static bool isButtonsConrtol = false;
-        public static bool isAccelerometerConrtol = false;
+        public static bool isSteeringControl = true;
+        public static bool isButtonsControl = false;
+        public static bool isAccelerometerControl = false;
         public static bool isMusicOn = true;
         public static bool isGamePaused = false;
         public static bool islevelCompleted = false;

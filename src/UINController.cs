@@ -128,23 +128,23 @@ public class UINController : MonoBehaviour {
 	}
 
 	public void OnButtonControlClick(){
-		GamePlayValues.isButtonsConrtol = true;
-		GamePlayValues.isSteeringConrtol = false;
-		GamePlayValues.isAccelerometerConrtol = false;
+		GamePlayValues.isButtonsControl = true;
+		GamePlayValues.isSteeringControl = false;
+		GamePlayValues.isAccelerometerControl = false;
 
 	}
 
 	public void OnSteeringControlClick() {
-		GamePlayValues.isButtonsConrtol = false;
-		GamePlayValues.isSteeringConrtol = true;
-		GamePlayValues.isAccelerometerConrtol = false;
+		GamePlayValues.isButtonsControl = false;
+		GamePlayValues.isSteeringControl = true;
+		GamePlayValues.isAccelerometerControl = false;
 
 	}
 
 	public void OnAccelerometerControlClick() {
-		GamePlayValues.isButtonsConrtol = false;
-		GamePlayValues.isSteeringConrtol = false;
-		GamePlayValues.isAccelerometerConrtol = true;
+		GamePlayValues.isButtonsControl = false;
+		GamePlayValues.isSteeringControl = false;
+		GamePlayValues.isAccelerometerControl = true;
 
 	}
 

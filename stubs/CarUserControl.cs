@@ -14,14 +14,14 @@ public class CarUserControl : MonoBehaviour
     void FixedUpdate()
     {
         float steer, drive;
-        if (GamePlayValues.isSteeringConrtol)
+        if (GamePlayValues.isSteeringControl)
         {
             steer = CrossPlatformInput.GetAxis("Horizontal");
             drive = CrossPlatformInput.GetAxis("Vertical");
         }
         else
         {
-            steer = GamePlayValues.isAccelerometerConrtol ? Input.acceleration.x
+            steer = GamePlayValues.isAccelerometerControl ? Input.acceleration.x
                 : (uiController.isMoveRight ? 1 : 0) - (uiController.isMoveLeft ? 1 : 0);
             drive = (uiController.isMoveForward ? 1 : 0) - (uiController.isMoveBackward ? 1 : 0);
         }
